@@ -69,9 +69,8 @@ namespace HockeyCourtCRM
                     badgeCount = "0";
 
 
-                // Throws on a non-numeric badge; the catch below then drops the whole message, so
-                // no notification is shown. Example: "3" gives 3, "" throws.
-                int Count = int.Parse(badgeCount);
+                // A non-numeric badge counts as 0, like a missing one. Example: "3" gives 3, "" gives 0.
+                int.TryParse(badgeCount, out int Count);
 
                 MainActivity.currentBadgeNumber = Count;
 
