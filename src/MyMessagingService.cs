@@ -33,7 +33,7 @@ namespace HockeyCourtCRM
             {
                 var UserId = prefs.GetString("user_id", "");
 
-                var uri = "https://crm-server.example/Ajax/setuserandrdt?user_id=" + UserId + "&dt=" + refreshedToken;
+                var uri = prefs.GetString("server", "https://crm-server.example") + "/Ajax/setuserandrdt?user_id=" + UserId + "&dt=" + refreshedToken;
 
 
                 WebClient wc = new WebClient();
