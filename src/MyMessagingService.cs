@@ -122,7 +122,7 @@ namespace HockeyCourtCRM
                     .SetContentTitle(title)
                     .SetContentText(body)
                     .SetSmallIcon(Resource.Drawable.notification)
-                    .SetContentIntent(PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent))
+                    .SetContentIntent(PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable))
                     .SetNumber(MainActivity.currentBadgeNumber)
                     .SetContentInfo("АИС");
 

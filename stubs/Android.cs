@@ -31,8 +31,8 @@ namespace Android.App
 
     public enum NotificationImportance { High }
     public class Notification { public string Title, Text; public int Number; }
-    public class PendingIntent { public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(); }
-    public enum PendingIntentFlags { UpdateCurrent }
+    public class PendingIntent { public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => flags.HasFlag(PendingIntentFlags.Immutable) ? new() : throw new ArgumentException(); }
+    public enum PendingIntentFlags { UpdateCurrent, Immutable }
 }
 
 namespace Android.Content
