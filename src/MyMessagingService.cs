@@ -50,10 +50,6 @@ namespace HockeyCourtCRM
 
         public override void OnMessageReceived(RemoteMessage message)
         {
-            RemoteMessage remoteMessage = message;
-
-            RemoteMessage.Notification notification = message.GetNotification();
-
             try
             {
                 string title = "";
@@ -105,8 +101,6 @@ namespace HockeyCourtCRM
 
                 notificationManager.CreateNotificationChannel(notificationChannel);
             }
-
-            var myBitmap = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.notification);
 
             var builder = new NotificationCompat.Builder(this, NOTIFICATION_CHANNEL_ID);
 

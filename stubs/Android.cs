@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.Content;
-using Android.Content.Res;
 using Android.OS;
 
 namespace Android.App
@@ -40,7 +39,6 @@ namespace Android.Content
     public class Context
     {
         public const string NotificationService = "notification", PowerService = "power";
-        public Resources Resources => new();
         public object GetSystemService(string name) => name == NotificationService ? new NotificationManager() : new PowerManager();
     }
 
@@ -53,11 +51,6 @@ namespace Android.Content
     public enum ActivityFlags { NewTask, ClearTask }
     public interface ISharedPreferences { string GetString(string key, string defValue); ISharedPreferencesEditor Edit(); }
     public interface ISharedPreferencesEditor { ISharedPreferencesEditor PutString(string key, string value); void Apply(); }
-}
-
-namespace Android.Content.Res
-{
-    public class Resources;
 }
 
 namespace Android.Preferences
@@ -80,8 +73,6 @@ namespace Android.Preferences
 namespace Android.Graphics
 {
     public enum Color { Blue }
-    public class Bitmap;
-    public static class BitmapFactory { public static Bitmap DecodeResource(Resources resources, int id) => new(); }
 }
 
 namespace Android.OS
@@ -132,7 +123,5 @@ namespace Firebase.Messaging
     public class RemoteMessage(IDictionary<string, string> data)
     {
         public IDictionary<string, string> Data => data;
-        public Notification GetNotification() => null;
-        public class Notification;
     }
 }
